@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class UtilRestart : MonoBehaviour
+{
+	public void Restart()
+	{
+        // Reloading by name resets every object in the scene to its initial state.
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+    }
+}
