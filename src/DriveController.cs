@@ -132,6 +132,7 @@ public class DriveController : MonoBehaviour
   {
     if (Input.GetKeyUp(KeyCode.Escape))
     {
+      Time.timeScale = 1f;
       SceneManager.LoadScene("Menu");
       return;
     }
