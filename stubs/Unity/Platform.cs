@@ -97,7 +97,11 @@ namespace UnityEngine
 
         public static int GetInt(string key) => Values.TryGetValue(key, out int v) ? v : 0;
         public static void SetInt(string key, int value) => Values[key] = value;
-        public static void Save() => File.WriteAllLines(file ?? Path.GetFullPath("PlayerPrefs.txt"), Values.Select(p => p.Key + "=" + p.Value));
+        public static void Save()
+        {
+            var lines = Values.Select(p => p.Key + "=" + p.Value).ToList();
+            File.WriteAllLines(file, lines);
+        }
     }
 }
 
