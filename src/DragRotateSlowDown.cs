@@ -45,7 +45,7 @@ public class DragRotateSlowDown : MonoBehaviour
     // Drag
     if (Input.GetMouseButton(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
     {
-      if (isDragging)
+      if (isDragging && Input.touchCount > 0)
       {
         // Horizontal drag is divided by 10 and vertical drag by 20. For example, a 40 px swipe to
         // the right gives theSpeed.x = -4. The average moves Time.deltaTime * 2 toward it, about
@@ -66,7 +66,7 @@ public class DragRotateSlowDown : MonoBehaviour
         isDragging = false;
       }
 
-      theSpeed = new Vector3(0, 0, 0);
+      theSpeed = Vector3.Lerp(theSpeed, new Vector3(0, 0, 0), Time.deltaTime * 2);
     }
 
 

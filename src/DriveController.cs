@@ -138,6 +138,20 @@ public class DriveController : MonoBehaviour
     }
   }
 
+  void OnDestroy()
+  {
+    // The banner and the rewarded video outlive the scene: the banner is removed and the handlers
+    // are unsubscribed, so neither piles up over scene loads.
+    bannerView.Destroy();
+    rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+    rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+    rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+    rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+    rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+    rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+    rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+  }
+
   void FixedUpdate()
   {
     //pobieranie predkosci z obiektu samochodu

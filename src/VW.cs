@@ -41,8 +41,8 @@ public class VW : MonoBehaviour
         }
         // Push is along world z, not along fwd.
         rb.AddForce(0, 0, forwardForce);//Dodanie siły do ciała
-        // Each axis, x and y included, is held between 18 and 70 after the force is applied.
-        rb.velocity = new Vector3(Mathf.Clamp(rb.velocity.x, 18f, 70f), Mathf.Clamp(rb.velocity.y, 18f, 70f), Mathf.Clamp(rb.velocity.z, 18f, 70f));
+        // The forward speed is held between 18 and 70 after the force is applied.
+        rb.velocity = new Vector3(rb.velocity.x, rb.velocity.y, Mathf.Clamp(rb.velocity.z, 18f, 70f));
         // Exact comparison works because the clamp above writes 70 itself whenever z reached or
         // passed it.
         if (rb.velocity.z==70)

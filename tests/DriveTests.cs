@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -113,7 +114,9 @@ public class DriveTests : Play
         Assert.DoesNotContain("interstitial", first);
         Assert.DoesNotContain("interstitial", Do("click Restart", "wait 0.9"));
         Assert.Contains("[ad] interstitial", Do("click Restart", "wait 0.9"));
-        Assert.DoesNotContain("interstitial", Do("click Restart", "wait 0.9"));
+        string fourth = Do("click Restart", "wait 0.9");
+        Assert.DoesNotContain("interstitial", fourth);
+        Assert.Single(Regex.Matches(fourth, "HandleRewardBasedVideoLoaded"));
     }
 
     [Fact]

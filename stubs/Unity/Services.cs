@@ -89,6 +89,7 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) { }
+        public void Destroy() { }
     }
 
     public class InterstitialAd
