@@ -18,23 +18,23 @@ public class FPSDisplay : MonoBehaviour
 		int height = Screen.height;
 
         // Ustawiamy  FPS i jego parametry wyświetlania (pasek, kolor, czcionka) w poprawieniu zmiennej GUIStyle
-        GUIStyle gUIStyle = new GUIStyle();
+        GUIStyle style = new GUIStyle();
 
         // Integer math: on a 1920 px tall screen, the band and the font are 48 px.
         Rect position = new Rect(0f, 0f, width, height * 2 / 80);
 
-        gUIStyle.alignment = TextAnchor.UpperLeft;
-		gUIStyle.fontSize = height * 2 / 80;
-		gUIStyle.normal.textColor = new Color(0f, 0f, 0.5f, 1f);
+        style.alignment = TextAnchor.UpperLeft;
+		style.fontSize = height * 2 / 80;
+		style.normal.textColor = new Color(0f, 0f, 0.5f, 1f);
 
-		float num = deltaTime * 1000f;
+		float msec = deltaTime * 1000f;
 
 		// Derived from the smoothed frame time, so it lags sudden drops.
-		float num2 = 1f / deltaTime;
+		float fps = 1f / deltaTime;
 
         // Formatowanie tekstu jaki ma być prezentowany jako wcześniej zdefiniowane dane.
-        string text = $"{num:0.0} ms ({num2:0.} fps)";
+        string text = $"{msec:0.0} ms ({fps:0.} fps)";
 
-        GUI.Label(position, text, gUIStyle);
+        GUI.Label(position, text, style);
     }
 }

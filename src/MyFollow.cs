@@ -15,11 +15,11 @@ public class MyFollow : MonoBehaviour
 	{
 		if (target)
 		{
-			float b = target.position.y + height;
+			float wantedHeight = target.position.y + height;
 			float y = base.transform.position.y;
 			// Only height is smoothed. X is pinned to posX, and Z stays exactly distance behind
 			// the target.
-			y = Mathf.Lerp(y, b, heightDamping * Time.deltaTime);
+			y = Mathf.Lerp(y, wantedHeight, heightDamping * Time.deltaTime);
 			Vector3 position = target.position;
 			position -= Vector3.forward * distance;
             position.x = posX;

@@ -69,7 +69,7 @@ public class TorSpawner : MonoBehaviour
 		{
 			Vector3 position = base.transform.position;
 
-			int num = 0;
+			int nearObstacles = 0;
 
 			for (int i = 0; i < obstaclePool.Length; i++)
 			{
@@ -77,12 +77,12 @@ public class TorSpawner : MonoBehaviour
 				// blocks a new one, which prevents stacking.
 				if (obstaclePool[i].activeInHierarchy && obstaclePool[i].transform.position.z + 4f > base.transform.position.z && obstaclePool[i].transform.position.z - 4f < base.transform.position.z)
 				{
-					num++;
+					nearObstacles++;
 				}
 			}
 
             // Miejsce na generacje przeszkody toru i umieszczanie ich na terenie
-			if (num == 0 && speed > 0)
+			if (nearObstacles == 0 && speed > 0)
 			{
 				for (int j = 0; j < 30; j++)
 				{
@@ -139,7 +139,7 @@ public class TorSpawner : MonoBehaviour
 			return;
 		}
 
-		Vector3 position3 = base.transform.position;
+		Vector3 powerUpPosition = base.transform.position;
 
 		for (int k = 0; k < powerUps.Length; k++)
 		{
@@ -151,36 +151,36 @@ public class TorSpawner : MonoBehaviour
 			}
 
 			powerUps[k].SetActive(value: true);
-			position3.x = Random.Range(0, 4);
+			powerUpPosition.x = Random.Range(0, 4);
             
-            if (position3.x == 0f)
+            if (powerUpPosition.x == 0f)
 			{
-				position3.x = -4.62f;
+				powerUpPosition.x = -4.62f;
 			}
 
-			if (position3.x == 1f)
+			if (powerUpPosition.x == 1f)
 			{
-				position3.x = -1.54f;
+				powerUpPosition.x = -1.54f;
 			}
 
-			if (position3.x == 2f)
+			if (powerUpPosition.x == 2f)
 			{
-				position3.x = 1.66f;
+				powerUpPosition.x = 1.66f;
 			}
 
-			if (position3.x == 3f)
+			if (powerUpPosition.x == 3f)
 			{
-				position3.x = 4.74f;
+				powerUpPosition.x = 4.74f;
 			}
 
 			// Shifts the power-up 4 units forward if it would land within 4 of the last obstacle.
 			// lastPowerUpZ still records the unshifted spawner position.
-			if (Mathf.Abs(position3.z - lastObstacleZ) < 4f)
+			if (Mathf.Abs(powerUpPosition.z - lastObstacleZ) < 4f)
 			{
-				position3.z += 4f;
+				powerUpPosition.z += 4f;
 			}
 
-			powerUps[k].transform.position = position3;
+			powerUps[k].transform.position = powerUpPosition;
 			lastPowerUpZ = base.transform.position.z;
 
 			break;
@@ -236,7 +236,7 @@ public class TorSpawner : MonoBehaviour
 
         // The collider must be a BoxCollider. Its local depth sets the step: a section at Z 100
         // with depth 50 puts the next one at 150.
-        float num = ((BoxCollider)target).size.z;
+        float depth = ((BoxCollider)target).size.z;
 
 		avaiableTracks = new GameObject[10];
 		avaiableIndex = 0;
@@ -254,7 +254,7 @@ public class TorSpawner : MonoBehaviour
 		// At least one section must be inactive here, or the pick lands on an empty slot.
 		tor = avaiableTracks[Random.Range(0, avaiableIndex)];
 
-		position.z += num;
+		position.z += depth;
 		lastZ = position.z;
 		tor.transform.position = position;
 		tor.SetActive(value: true);
