@@ -446,8 +446,7 @@ public class DriveController : MonoBehaviour
         yield break;
       }
     }
-    ShowAdPlacementContent ad = null;
-    ad = Monetization.GetPlacementContent(videoPlacement) as ShowAdPlacementContent;
+    ShowAdPlacementContent ad = Monetization.GetPlacementContent(videoPlacement) as ShowAdPlacementContent;
     Debug.Log(ad);
 
     if (ad != null)

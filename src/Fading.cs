@@ -45,7 +45,7 @@ public class Fading : MonoBehaviour
   {
     fadeDir = direction;
     // Returns fadeSpeed, which callers use as a wait time in seconds.
-    return (fadeSpeed);
+    return fadeSpeed;
   }
   //--------------------------------------------------------------------------------------//
   private void SceneLoaded(Scene scene, LoadSceneMode mode)

@@ -48,8 +48,7 @@ public class Main : MonoBehaviour
 		{
 			Application.Quit();
 		}
-		int num = UnityEngine.Random.Range(0, 10);
-		if (num < 5 && !bylaReklama)
+		if (UnityEngine.Random.Range(0, 10) < 5 && !bylaReklama)
 		{
 			bylaReklama = true;
 		}

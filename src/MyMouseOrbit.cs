@@ -28,7 +28,7 @@ public class MyMouseOrbit : MonoBehaviour
 		Vector3 eulerAngles = base.transform.eulerAngles;
 		x = eulerAngles.y;
 		y = eulerAngles.x;
-		if ((bool)GetComponent<Rigidbody>())
+		if (GetComponent<Rigidbody>())
 		{
 			// Stops physics from rotating the camera against the orbit.
 			GetComponent<Rigidbody>().freezeRotation = true;
@@ -44,7 +44,7 @@ public class MyMouseOrbit : MonoBehaviour
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
 			Quaternion rotation = Quaternion.Euler(y, x, 0f);
 			// Places the camera distance units behind the target along the orbit direction.
-			Vector3 position = rotation * new Vector3(0f, 0f, 0f - distance) + target.position;
+			Vector3 position = rotation * new Vector3(0f, 0f, -distance) + target.position;
 			base.transform.rotation = rotation;
 			base.transform.position = position;
 		}

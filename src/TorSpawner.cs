@@ -127,10 +127,8 @@ public class TorSpawner : MonoBehaviour
 			}
 		}
 
-		int num2 = Random.Range(0, 10);
-
 		// Only a roll of 9 continues, so a power-up is tried on about one fixed step in ten.
-		if (num2 <= 8)
+		if (Random.Range(0, 10) <= 8)
 		{
 			return;
 		}
@@ -227,7 +225,7 @@ public class TorSpawner : MonoBehaviour
 
 		// Only the furthest section extends the track. Exact float equality works because lastZ is
 		// copied straight from a section position.
-		if (!(target.transform.position.z == lastZ))
+		if (target.transform.position.z != lastZ)
 		{
 			return;
 		}

@@ -67,10 +67,9 @@ public class TransformController : MonoBehaviour
 
 	private void Blink()
 	{
-		Component[] array = renderery;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < renderery.Length; i++)
 		{
-			MeshRenderer meshRenderer = (MeshRenderer)array[i];
+			MeshRenderer meshRenderer = (MeshRenderer)renderery[i];
 			// Each call flips visibility. At a 0.2 s repeat, the car flashes about two and a half
 			// times per second.
 			meshRenderer.enabled = !meshRenderer.enabled;
@@ -86,10 +85,9 @@ public class TransformController : MonoBehaviour
     public void CancelBlinking()
 	{
 		CancelInvoke("Blink");
-		Component[] array = renderery;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < renderery.Length; i++)
 		{
-			MeshRenderer meshRenderer = (MeshRenderer)array[i];
+			MeshRenderer meshRenderer = (MeshRenderer)renderery[i];
 			// Forces every renderer back on, so the car never stays hidden after blinking.
 			meshRenderer.enabled = true;
 		}
