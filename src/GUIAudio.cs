@@ -10,7 +10,7 @@ public class GUIAudio : MonoBehaviour
 	private void Awake()
 	{
 		// Needs an AudioSource on the same GameObject, or playClip throws.
-		myAudio = base.gameObject.GetComponent<AudioSource>();
+		myAudio = gameObject.GetComponent<AudioSource>();
 	}
 
 	public void playClip(AudioClip clip)

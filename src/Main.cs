@@ -133,7 +133,7 @@ public class Main : MonoBehaviour
 	public void Zrzut()
 	{
 		myAudio.PlayOneShot(dzwieki[2]);
-		gameGUI.SetActive(value: false);
+		gameGUI.SetActive(false);
 		Debug.Log("zrzut");
 		// Hides the GUI; koniecZrzutu shows it again after half a second.
 		StartCoroutine("koniecZrzutu");
@@ -142,13 +142,13 @@ public class Main : MonoBehaviour
 	private void didCompleteRewardedVideo()
 	{
 		myAudio.PlayOneShot(dzwieki[2]);
-		gameGUI.SetActive(value: false);
+		gameGUI.SetActive(false);
 		StartCoroutine("koniecZrzutu");
 	}
 
 	public IEnumerator koniecZrzutu()
 	{
 		yield return new WaitForSeconds(0.5f);
-		gameGUI.SetActive(value: true);
+		gameGUI.SetActive(true);
 	}
 }

@@ -16,7 +16,7 @@ public class MyFollow : MonoBehaviour
 		if (target)
 		{
 			float wantedHeight = target.position.y + height;
-			float y = base.transform.position.y;
+			float y = transform.position.y;
 			// Only height is smoothed. X is pinned to posX, and Z stays exactly distance behind
 			// the target.
 			y = Mathf.Lerp(y, wantedHeight, heightDamping * Time.deltaTime);
@@ -24,7 +24,7 @@ public class MyFollow : MonoBehaviour
 			position -= Vector3.forward * distance;
             position.x = posX;
             position.y = y;
-			base.transform.position = position;
+			transform.position = position;
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class MyMouseOrbit : MonoBehaviour
 	private void Start()
 	{
 		// Starts from the current rotation so the camera does not jump on the first frame.
-		Vector3 eulerAngles = base.transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		x = eulerAngles.y;
 		y = eulerAngles.x;
 		if (GetComponent<Rigidbody>())
@@ -45,8 +45,8 @@ public class MyMouseOrbit : MonoBehaviour
 			Quaternion rotation = Quaternion.Euler(y, x, 0f);
 			// Places the camera distance units behind the target along the orbit direction.
 			Vector3 position = rotation * new Vector3(0f, 0f, -distance) + target.position;
-			base.transform.rotation = rotation;
-			base.transform.position = position;
+			transform.rotation = rotation;
+			transform.position = position;
 		}
 	}
 

@@ -8,6 +8,6 @@ public class ObrotObiektu : MonoBehaviour
 	private void Update()
 	{
 		// Metoda powoduje ciągłe obracanie naszego obiektu w pionie o ustawioną w inspektorze wartość prędkości
-		base.transform.Rotate(Vector3.up * speed * Time.deltaTime);
+		transform.Rotate(Vector3.up * speed * Time.deltaTime);
 	}
 }

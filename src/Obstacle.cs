@@ -5,10 +5,10 @@ public class Obstacle : MonoBehaviour
 	private void Update()
 	{
         // Wyłączenie aktywności obiektu gdy spadnie on z planszy
-		if (base.transform.position.y < -1f)
+		if (transform.position.y < -1f)
 		{
 			// Deactivated rather than destroyed, so TorSpawner can reuse it from its pool.
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -11,6 +11,6 @@ public class RotateObject : MonoBehaviour
 	private void Update()
 	{
 		// Multiplying rpm by 6 gives degrees per second: 10 rpm is 60°/s.
-		base.transform.Rotate(6f * rpmX * Time.deltaTime, 6f * rpmY * Time.deltaTime, 6f * rpmZ * Time.deltaTime);
+		transform.Rotate(6f * rpmX * Time.deltaTime, 6f * rpmY * Time.deltaTime, 6f * rpmZ * Time.deltaTime);
 	}
 }

@@ -9,6 +9,6 @@ public class RuchKaroserii : MonoBehaviour
 	public void FixedUpdate()
 	{
 		// Tilts opposite to sideways speed, at half its value: 4 units/s right gives a -2° roll.
-		base.transform.localEulerAngles = new Vector3(0f, 0f, rb.velocity.x * -0.5f);
+		transform.localEulerAngles = new Vector3(0f, 0f, rb.velocity.x * -0.5f);
 	}
 }

@@ -20,7 +20,7 @@ public class SpawnerCollector : MonoBehaviour
 			// Follows only the car's Z, with X and Y fixed at zero. After StopFollowing it stays
 			// where it is.
 			temp.z = car.transform.position.z;
-			base.transform.position = temp;
+			transform.position = temp;
 		}
 	}
 

@@ -10,7 +10,7 @@ public class TorCollector : MonoBehaviour
 		{
 			// Deactivates the root, so the whole section goes back to reuse. Barrels match only by
 			// this exact clone name.
-			target.transform.root.gameObject.SetActive(value: false);
+			target.transform.root.gameObject.SetActive(false);
 		}
 	}
 }

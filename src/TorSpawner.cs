@@ -65,9 +65,9 @@ public class TorSpawner : MonoBehaviour
 		// Truncated to int, so obstacles start only once the car speed reaches 1.
 		speed = (int)car.vSpeed;
 
-		if (base.transform.position.z > lastObstacleZ + lp.obstacleSpan)
+		if (transform.position.z > lastObstacleZ + lp.obstacleSpan)
 		{
-			Vector3 position = base.transform.position;
+			Vector3 position = transform.position;
 
 			int nearObstacles = 0;
 
@@ -75,7 +75,7 @@ public class TorSpawner : MonoBehaviour
 			{
 				// Counts active obstacles within 4 units of the spawner's Z. Any obstacle there
 				// blocks a new one, which prevents stacking.
-				if (obstaclePool[i].activeInHierarchy && obstaclePool[i].transform.position.z + 4f > base.transform.position.z && obstaclePool[i].transform.position.z - 4f < base.transform.position.z)
+				if (obstaclePool[i].activeInHierarchy && obstaclePool[i].transform.position.z + 4f > transform.position.z && obstaclePool[i].transform.position.z - 4f < transform.position.z)
 				{
 					nearObstacles++;
 				}
@@ -91,7 +91,7 @@ public class TorSpawner : MonoBehaviour
 						continue;
 					}
 
-                    obstaclePool[j].SetActive(value: true);
+                    obstaclePool[j].SetActive(true);
                     // Picks a lane from 0 to 3. These X values must match the lane positions in
                     // TransformController.
                     position.x = Random.Range(0, 4);
@@ -120,7 +120,7 @@ public class TorSpawner : MonoBehaviour
 
 					// Moves only when an obstacle is actually placed, so an exhausted pool retries
 					// every step.
-					lastObstacleZ = base.transform.position.z;
+					lastObstacleZ = transform.position.z;
 
 					break;
 				}
@@ -132,12 +132,12 @@ public class TorSpawner : MonoBehaviour
 		{
 			return;
 		}
-		if (!(base.transform.position.z > lastPowerUpZ + lp.powerUpSpan))
+		if (!(transform.position.z > lastPowerUpZ + lp.powerUpSpan))
 		{
 			return;
 		}
 
-		Vector3 powerUpPosition = base.transform.position;
+		Vector3 powerUpPosition = transform.position;
 
 		for (int k = 0; k < powerUps.Length; k++)
 		{
@@ -148,7 +148,7 @@ public class TorSpawner : MonoBehaviour
 				continue;
 			}
 
-			powerUps[k].SetActive(value: true);
+			powerUps[k].SetActive(true);
 			powerUpPosition.x = Random.Range(0, 4);
             
             if (powerUpPosition.x == 0f)
@@ -179,7 +179,7 @@ public class TorSpawner : MonoBehaviour
 			}
 
 			powerUps[k].transform.position = powerUpPosition;
-			lastPowerUpZ = base.transform.position.z;
+			lastPowerUpZ = transform.position.z;
 
 			break;
 		}
@@ -205,14 +205,14 @@ public class TorSpawner : MonoBehaviour
 		for (int i = 0; i < 30; i++)
 		{
 			// Each pooled obstacle picks its prefab once, so the mix is fixed for the whole scene.
-			obstaclePool[i] = Object.Instantiate(lp.obstacles[Random.Range(0, lp.obstacles.Length)]);
-			obstaclePool[i].SetActive(value: false);
+			obstaclePool[i] = Instantiate(lp.obstacles[Random.Range(0, lp.obstacles.Length)]);
+			obstaclePool[i].SetActive(false);
 		}
 
 		for (int j = 0; j < powerUps.Length; j++)
 		{
-			powerUps[j] = Object.Instantiate(lp.powerUp);
-			powerUps[j].SetActive(value: false);
+			powerUps[j] = Instantiate(lp.powerUp);
+			powerUps[j].SetActive(false);
 		}
 	}
 
@@ -255,6 +255,6 @@ public class TorSpawner : MonoBehaviour
 		position.z += depth;
 		lastZ = position.z;
 		tor.transform.position = position;
-		tor.SetActive(value: true);
+		tor.SetActive(true);
     }
 }

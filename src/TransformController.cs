@@ -164,7 +164,7 @@ public class TransformController : MonoBehaviour
 
 		// Ends the lane change once the car is close enough. The switch above re-arms the change
 		// every frame until then.
-		if (Mathf.Abs(base.transform.position.x - newX) < 0.05f)
+		if (Mathf.Abs(transform.position.x - newX) < 0.05f)
 		{
 			zmianaPasa = false;
 		}
@@ -174,7 +174,7 @@ public class TransformController : MonoBehaviour
 	{
 		// Forward speed is vSpeed plus 15. Sideways, the car covers a fraction Time.deltaTime ×
 		// hSpeed of the remaining gap each step.
-		rbody.MovePosition(new Vector3(Mathf.Lerp(base.transform.position.x, newX, Time.deltaTime * hSpeed), base.transform.position.y, base.transform.position.z + (vSpeed + 15f) * Time.deltaTime));
+		rbody.MovePosition(new Vector3(Mathf.Lerp(transform.position.x, newX, Time.deltaTime * hSpeed), transform.position.y, transform.position.z + (vSpeed + 15f) * Time.deltaTime));
 
 		// The multiplier is about 1/82, so pitch reaches 1 at 82 units/s forward velocity.
 		myAudio.pitch = rbody.velocity.z * 0.012195122f;
