@@ -78,7 +78,7 @@ public class DriveController : MonoBehaviour
 
     // Build indices 0..3 must be the four drive scenes, in the order of scenes and levelName. The
     // last scene wraps back to "Drive".
-    if (SceneManager.GetActiveScene().buildIndex + 1 < 4)
+    if (SceneManager.GetActiveScene().buildIndex + 1 < scenes.Length)
     {
       nextLevel = scenes[SceneManager.GetActiveScene().buildIndex + 1];
     }

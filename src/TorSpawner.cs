@@ -84,7 +84,7 @@ public class TorSpawner : MonoBehaviour
             // Miejsce na generacje przeszkody toru i umieszczanie ich na terenie
 			if (nearObstacles == 0 && speed > 0)
 			{
-				for (int j = 0; j < 30; j++)
+				for (int j = 0; j < obstaclePool.Length; j++)
 				{
 					if (obstaclePool[j].activeInHierarchy)
 					{
@@ -202,7 +202,7 @@ public class TorSpawner : MonoBehaviour
 
 	private void PreparePool()
 	{
-		for (int i = 0; i < 30; i++)
+		for (int i = 0; i < obstaclePool.Length; i++)
 		{
 			// Each pooled obstacle picks its prefab once, so the mix is fixed for the whole scene.
 			obstaclePool[i] = Instantiate(lp.obstacles[Random.Range(0, lp.obstacles.Length)]);
