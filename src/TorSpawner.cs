@@ -132,7 +132,7 @@ public class TorSpawner : MonoBehaviour
 		{
 			return;
 		}
-		if (!(transform.position.z > lastPowerUpZ + lp.powerUpSpan))
+		if (transform.position.z <= lastPowerUpZ + lp.powerUpSpan)
 		{
 			return;
 		}
